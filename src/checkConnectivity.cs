@@ -40,7 +40,7 @@ public class checkconnectivity : MonoBehaviour
     }
     IEnumerator checkInternetConnection(System.Action<bool> action)
     {
-        WWW www = new WWW("http://google.com");
+        using WWW www = new WWW("http://google.com");
         yield return www;
         // Any request error counts as offline. The response body is never read.
         if (www.error != null)

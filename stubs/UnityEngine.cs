@@ -204,7 +204,7 @@ namespace UnityEngine
     }
 
     /// <summary>An HTTP GET in the background; a coroutine that yields it resumes once it is done.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<string> download;
@@ -225,6 +225,11 @@ namespace UnityEngine
         }
 
         public string error { get; private set; }
+
+        /// <summary>Nothing to release here: the client is shared and the download holds no native resources.</summary>
+        public void Dispose()
+        {
+        }
 
         async Task<string> Get(string url)
         {
