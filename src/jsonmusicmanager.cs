@@ -30,9 +30,9 @@ public class jsonmusicmanager : MonoBehaviour
         }
     }
 
-    private void processjsondata(string _url)
+    private void processjsondata(string _json)
     {
-        jsondata data = JsonUtility.FromJson<jsondata>(_url);
+        jsondata data = JsonUtility.FromJson<jsondata>(_json);
 
         //ways of checking for string comparison 
         if (data.musicbanner == "yes")
