@@ -47,16 +47,16 @@ public class jsonmanager : MonoBehaviour
         //ways of checking for string comparison 
         if (data.banner == "yes")
         {
-            banner banneranim = bannerobj.GetComponent<banner>();
-            banneranim.RequestBanner1();
+            banner bannerscript = bannerobj.GetComponent<banner>();
+            bannerscript.RequestBanner1();
            
         }
 
         if (data.banner == "no")
         {
 
-            banner banneranim = bannerobj.GetComponent<banner>();
-            banneranim.RequestBanner2();
+            banner bannerscript = bannerobj.GetComponent<banner>();
+            bannerscript.RequestBanner2();
 
         }
 

@@ -37,30 +37,30 @@ public class jsonmusicmanager : MonoBehaviour
         //ways of checking for string comparison 
         if (data.musicbanner == "yes")
         {
-            musicbanner banneranim = adsobj.GetComponent<musicbanner>();
-            banneranim.RequestBanner1();
+            musicbanner bannerscript = adsobj.GetComponent<musicbanner>();
+            bannerscript.RequestBanner1();
         }
 
         if (data.musicbanner == "no")
         {
-            musicbanner banneranim = adsobj.GetComponent<musicbanner>();
-            banneranim.RequestBanner2();
+            musicbanner bannerscript = adsobj.GetComponent<musicbanner>();
+            bannerscript.RequestBanner2();
         }
 
         // "we" is the only value whose banner logs analytics events and is swapped for a top
         // banner when opened.
         if (data.musicbanner == "we")
         {
-            musicbanner banneranim = adsobj.GetComponent<musicbanner>();
-            banneranim.RequestBanner3();
+            musicbanner bannerscript = adsobj.GetComponent<musicbanner>();
+            bannerscript.RequestBanner3();
         }
 
         // Requesting is enough. musicinterstitiale shows the ad from Update as soon as it has
         // loaded.
         if (data.musicinterstitiale == "yes")
         {
-            musicinterstitiale interanim = adsobj.GetComponent<musicinterstitiale>();
-            interanim.RequestInterstitial();
+            musicinterstitiale interstitialscript = adsobj.GetComponent<musicinterstitiale>();
+            interstitialscript.RequestInterstitial();
         }
 
         if (data.musicinterstitiale == "no")
